@@ -7,7 +7,6 @@ using Rhino.Runtime;
 using Rhino.DocObjects;
 using Rhino.DocObjects.Tables;
 using ToolsRoboDK;
-using RoboDK;
 using System.IO;
 
 namespace RhinoRoboDKcmd
@@ -96,7 +95,7 @@ namespace RhinoRoboDKcmd
             string strProblem = "Unknown Problem";
             // When this is null, the curve and point projects below are created without being
             // attached to a part.
-            Item trackedItem = null;
+            RoboDK.Item trackedItem = null;
 
             // Save temp file
             Rhino.RhinoApp.RunScript(CommonTools.SavePartCommand(ref name_model, opt), true);
@@ -114,7 +113,7 @@ namespace RhinoRoboDKcmd
                 trackedItem = CommonTools.Part_2_RoboDK(opt, name_model, ref generationTime, ref strProblem, true);
                 // Only a valid item of object type is passed on as the reference for the later
                 // paths. Anything else falls back to null.
-                if (trackedItem == null || !trackedItem.Valid() || trackedItem.Type() != ItemType.ITEM_TYPE_OBJECT)
+                if (trackedItem == null || !trackedItem.Valid() || trackedItem.Type() != RoboDK.ITEM_TYPE_OBJECT)
                 {
                     // we can't track this one
                     trackedItem = null;

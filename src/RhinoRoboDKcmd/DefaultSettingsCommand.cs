@@ -7,7 +7,6 @@ using Rhino.DocObjects;
 using Rhino.DocObjects.Tables;
 using ToolsRoboDK;
 using RhinoRoboDKgh;
-using RoboDK;
 
 namespace RhinoRoboDKcmd
 {

@@ -88,7 +88,7 @@ namespace RhinoRoboDKgh
             tips_txt.Add("Set the name of the tool (TCP) to use with the robot to follow the path.\nThe name should match the visible name in the RoboDK station tree.\nTip: for a numbered Reference frame you can use a numbered tool such as 'Tool 1'");
             tips.Add(lblNameObject);
             tips_txt.Add("Set the name of the curve/points object that will be loaded in RoboDK.\nThe object in RoboDK gets overriden every time the path is recalculated.");
-            tips.Add(lblNameObject);
+            tips.Add(lblNameRobot);
             tips_txt.Add("Set the name of the robot object that will be loaded in RoboDK.\nThe robot name must match the name visible from the RoboDK station tree.");
             tips.Add(lblNameProgram);
             tips_txt.Add("Set the name or the path of the program to generate.\nTip: Make sure that you select the option to generate the program and code.");

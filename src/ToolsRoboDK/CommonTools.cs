@@ -281,8 +281,8 @@ namespace ToolsRoboDK
         {
             List<Vector3d> normal_list = new List<Vector3d>();
 
-            // Only surfaces are checked here. A mesh-only input still returns no normals.
-            if (surf_list.Count == 0)
+            // Normals come from the surfaces and the meshes: without either there are none.
+            if (surf_list.Count == 0 && mesh_list.Count == 0)
             {
                 //No normals. Return empty list
                 return normal_list;
@@ -292,11 +292,8 @@ namespace ToolsRoboDK
             foreach (Point3d pti in point_list)
             {
                 Vector3d pti_normal;
+                // Points_2_Mat inverts the normals when InvertNormals is on.
                 Calculate_Normal(pti, surf_list, mesh_list, Opts.Scale, out pti_normal);
-                if (Opts.InvertNormals)
-                {
-                    pti_normal = -1 * pti_normal;
-                }
                 normal_list.Add(pti_normal);
             }
             return normal_list;
@@ -444,7 +441,7 @@ namespace ToolsRoboDK
             return itm_ref;
         }
 
-        private static bool RDK_LoadProject(RoboDK rdk, string rdk_project_file, ref string message)
+        internal static bool RDK_LoadProject(RoboDK rdk, string rdk_project_file, ref string message)
         {
 
             //Load a RoboDK project if a path is provided
@@ -635,8 +632,8 @@ namespace ToolsRoboDK
 
         private static int UpdateProgram(Options opt, RoboDK rdk, RoboDK.Item item_robot, RoboDK.Item item_ref, RoboDK.Item item_tool, RoboDK.Item item_object, string file_nc, RoboDK.Item item_mill, ref double prog_status, ref string message)
         {
-            // Below the simulate level, the object and frame are placed but no project is updated.
-            if (opt.UpdateLevel >= StatusUpdate.UPDATE_SIMULATE)
+            // Below the program level, the object and frame are placed but no project is updated.
+            if (opt.UpdateLevel >= StatusUpdate.UPDATE_PROGRAM)
             {
                 if (!ItemValid(item_mill))
                 {

@@ -192,39 +192,39 @@ namespace ToolsRoboDK
         }
 
         /// <summary>
-        /// Returns false without changing any field when the INI file does not exist. CreatePoints,
-        /// CheckCollisions and AdditionalInputs are never read from or written to the INI.
+        /// Returns false when the INI file does not exist, after applying the unit scale to the
+        /// default Scale. CreatePoints, CheckCollisions and AdditionalInputs are never read from or
+        /// written to the INI.
         /// </summary>
         public bool INI_LoadSettings(string scale_units_2_mm = "")
         {
-            if (System.IO.File.Exists(ini_path) == false)
+            bool ini_found = System.IO.File.Exists(ini_path);
+            if (ini_found)
             {
-                return false;
+                ToleranceMM = ReadValueDouble("ToleranceMM", ToleranceMM);
+                ToleranceDEG = ReadValueDouble("ToleranceDEG", ToleranceDEG);
+                RDK_COM = ReadValueInt("RDK_COM", RDK_COM);
+                RDK_ARGS = ReadValueString("RDK_ARGS", RDK_ARGS);
+                RDK_RhinoDefaults = ReadValueBool("RDK_RhinoDefaults", RDK_RhinoDefaults);
+                NameObject = ReadValueString("NameObject", NameObject);
+                NameRDK = ReadValueString("NameRDK", NameRDK);
+                NameRobot = ReadValueString("NameRobot", NameRobot);
+                NameRef = ReadValueString("NameRef", NameRef);
+                NameTool = ReadValueString("NameTool", NameTool);
+                NameProgram = ReadValueString("NameProgram", NameProgram);
+                InvertNormals = ReadValueBool("InvertNormals", InvertNormals);
+                CurveZigZag = ReadValueBool("CurveZigZag", CurveZigZag);
+                Scale = ReadValueDouble("Scale", Scale);
+                UpdateLevel = (StatusUpdate)ReadValueInt("UpdateLevel", (int)UpdateLevel);
+                ObjectOverride = ReadValueBool("ObjectOverride", ObjectOverride);
+                ExportFormat = ReadValueString("ExportFormat", ExportFormat);
             }
-
-            ToleranceMM = ReadValueDouble("ToleranceMM", ToleranceMM);
-            ToleranceDEG = ReadValueDouble("ToleranceDEG", ToleranceDEG);
-            RDK_COM = ReadValueInt("RDK_COM", RDK_COM);
-            RDK_ARGS = ReadValueString("RDK_ARGS", RDK_ARGS);
-            RDK_RhinoDefaults = ReadValueBool("RDK_RhinoDefaults", RDK_RhinoDefaults);
-            NameObject = ReadValueString("NameObject", NameObject);
-            NameRDK = ReadValueString("NameRDK", NameRDK);
-            NameRobot = ReadValueString("NameRobot", NameRobot);
-            NameRef = ReadValueString("NameRef", NameRef);
-            NameTool = ReadValueString("NameTool", NameTool);
-            NameProgram = ReadValueString("NameProgram", NameProgram);
-            InvertNormals = ReadValueBool("InvertNormals", InvertNormals);
-            CurveZigZag = ReadValueBool("CurveZigZag", CurveZigZag);
-            Scale = ReadValueDouble("Scale", Scale);
-            UpdateLevel = (StatusUpdate)ReadValueInt("UpdateLevel", (int)UpdateLevel);
-            ObjectOverride = ReadValueBool("ObjectOverride", ObjectOverride);
-            ExportFormat = ReadValueString("ExportFormat", ExportFormat);
             // With no unit given, Scale is taken as stored. Otherwise the stored Scale is
             // multiplied by the unit's mm factor, e.g. Scale 1 with "in" gives 25.4. An unlisted
             // unit leaves Scale unchanged.
             if (scale_units_2_mm == "")
             {
-                return true;
+                return ini_found;
             }
 
             // Compute scale factor so that we move from the INI units to mm (the plugin it thinking mm)
@@ -261,7 +261,7 @@ namespace ToolsRoboDK
                 Scale = Scale * 0.0254;
             }
 
-            return true;
+            return ini_found;
         }
 
         public void INI_SaveSettings()
