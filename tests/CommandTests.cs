@@ -98,7 +98,9 @@ namespace Tests
                 Find<TextBox>(f, "txtNameRDK").Text = station;
                 Find<Button>(f, "btnOK").PerformClick();
             });
-            Assert.Contains("RoboDK settings updated", Rhino("", "RoboDK_Settings\n"));
+            string output = Rhino("", "RoboDK_Settings\n");
+            Assert.Contains("Creating default settings for the first time...\n", output);
+            Assert.Contains("RoboDK settings updated", output);
             Assert.True(images);
             string saved = File.ReadAllText(IniPath);
             Assert.Contains("NameRDK=" + station, saved);
@@ -109,7 +111,9 @@ namespace Tests
                 Find<TextBox>(f, "txtNameRDK").Text = "";
                 f.Close();
             });
-            Assert.Contains("RoboDK settings not updated", Rhino("", "RoboDK_Settings\n"));
+            output = Rhino("", "RoboDK_Settings\n");
+            Assert.DoesNotContain("Creating default settings", output);
+            Assert.Contains("RoboDK settings not updated", output);
             Assert.Equal(station, shown);
             Assert.Equal(saved, File.ReadAllText(IniPath));
             Assert.Contains("robot 'Arm' reaches", Rhino(Curves, "RoboDK_Curve2Robot\n1\n"));
