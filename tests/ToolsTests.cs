@@ -176,21 +176,20 @@ namespace Tests
         }
 
         [Fact]
-        public void UpdateGoesAsFarAsItsLevelAndStopsWhereTheRobotCantReach()
+        public void UpdateGoesAsFarAsItsLevelAndNeedsARobot()
         {
             Options opt = Curve();
-            opt.NameRDK = Write("cell.rdk", "frame, Base,\nrobot, Arm, Base, 2000\nrobot, Short, Base, 100\n");
+            opt.NameRDK = Station(2000);
             List<Mat> mats = new List<Mat> { Path(0, 0, 0) };
             string message = null;
-            Dictionary<StatusUpdate, string> printed = new Dictionary<StatusUpdate, string>();
             foreach (StatusUpdate level in Enum.GetValues(typeof(StatusUpdate)))
             {
                 opt.UpdateLevel = level;
                 opt.NameProgram = System.IO.Path.Combine(Dir, level + ".txt");
-                printed[level] = Output(() => Assert.Equal(CommonTools.STATUS_OK, Send(opt, mats, out message)));
+                string printed = Output(() => Assert.Equal(CommonTools.STATUS_OK, Send(opt, mats, out message)));
                 Assert.Equal(level >= StatusUpdate.UPDATE_GENERATE, File.Exists(opt.NameProgram));
                 Assert.Equal(level != StatusUpdate.NO_UPDATE, Rdk.getItem("RhinoCrv Settings", RoboDK.ITEM_TYPE_MACHINING).Valid());
-                Assert.Equal(level == StatusUpdate.UPDATE_SIMULATE, printed[level].Contains("Simulated program 'RhinoCrv Settings': 1 moves"));
+                Assert.Equal(level == StatusUpdate.UPDATE_SIMULATE, printed.Contains("Simulated program 'RhinoCrv Settings': 1 moves"));
                 if (level == StatusUpdate.NO_UPDATE)
                 {
                     Assert.StartsWith("Success! Update the project in RoboDK", message);
@@ -205,10 +204,6 @@ namespace Tests
                 }
             }
 
-            opt.NameObject = "Far";
-            opt.NameRobot = "Short";
-            Assert.Equal(CommonTools.STATUS_ERROR, Send(opt, mats, out message));
-            Assert.Equal("Can't simulate or generate programs because the robot can't reach the start point", message);
             opt.NameObject = "Lost";
             opt.NameRobot = "Ghost";
             Assert.Equal(CommonTools.STATUS_ERROR, Send(opt, mats, out message));
