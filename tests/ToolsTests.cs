@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using Rhino.Geometry;
 using ToolsRoboDK;
 using Xunit;
@@ -28,7 +29,7 @@ namespace Tests
             return values;
         }
 
-        static Mat Path(params double[] xyz)
+        static Mat Targets(params double[] xyz)
         {
             Mat mat = new Mat(3, xyz.Length / 3);
             for (int i = 0; i < xyz.Length; i++)
@@ -160,15 +161,15 @@ namespace Tests
             Options opt = Curve();
             opt.NameRDK = Station(2000);
             string message;
-            Send(opt, new List<Mat> { Path(0, 0, 0, 10, 0, 0) }, out message);
-            Send(opt, new List<Mat> { Path(0, 0, 0), Path(5, 0, 0) }, out message);
+            Send(opt, new List<Mat> { Targets(0, 0, 0, 10, 0, 0) }, out message);
+            Send(opt, new List<Mat> { Targets(0, 0, 0), Targets(5, 0, 0) }, out message);
             Assert.Contains("    frame 'Reference Rhino' at (500 500 0)\n      object 'RhinoCrv', curve of 1 points, curve of 1 points, machining project 'RhinoCrv Settings'\n"
                 + "  machining project 'RhinoCrv Settings', robot 'Arm', object 'RhinoCrv', frame 'Reference Rhino', program 'RhinoCrv Settings'\n    program 'RhinoCrv Settings', 2 moves\n", Tree());
 
             RoboDK.Item part = Rdk.AddFile(Write("part.stl", "solid"), null);
-            Assert.Equal(CommonTools.STATUS_OK, Send(opt, new List<Mat> { Path(1, 2, 3) }, out message, part));
-            Assert.Contains("object 'part', file " + System.IO.Path.Combine(Dir, "part.stl") + ", curve of 1 points", Tree());
-            Assert.Single(System.Text.RegularExpressions.Regex.Matches(Tree(), "object 'RhinoCrv'"));
+            Assert.Equal(CommonTools.STATUS_OK, Send(opt, new List<Mat> { Targets(1, 2, 3) }, out message, part));
+            Assert.Contains("object 'part', file " + Path.Combine(Dir, "part.stl") + ", curve of 1 points", Tree());
+            Assert.Single(Regex.Matches(Tree(), "object 'RhinoCrv'"));
 
             opt.NameObject = "Empty";
             Assert.Equal(CommonTools.STATUS_ERROR, Send(opt, new List<Mat>(), out message));
@@ -180,12 +181,12 @@ namespace Tests
         {
             Options opt = Curve();
             opt.NameRDK = Station(2000);
-            List<Mat> mats = new List<Mat> { Path(0, 0, 0) };
+            List<Mat> mats = new List<Mat> { Targets(0, 0, 0) };
             string message = null;
             foreach (StatusUpdate level in Enum.GetValues(typeof(StatusUpdate)))
             {
                 opt.UpdateLevel = level;
-                opt.NameProgram = System.IO.Path.Combine(Dir, level + ".txt");
+                opt.NameProgram = Path.Combine(Dir, level + ".txt");
                 string printed = Output(() => Assert.Equal(CommonTools.STATUS_OK, Send(opt, mats, out message)));
                 Assert.Equal(level >= StatusUpdate.UPDATE_GENERATE, File.Exists(opt.NameProgram));
                 Assert.Equal(level != StatusUpdate.NO_UPDATE, Rdk.getItem("RhinoCrv Settings", RoboDK.ITEM_TYPE_MACHINING).Valid());
@@ -235,16 +236,16 @@ namespace Tests
         {
             Options opt = Curve();
             string message;
-            opt.NameRDK = System.IO.Path.Combine(Dir, "missing.rdk");
-            Assert.Equal(CommonTools.STATUS_NEUTRAL, Send(opt, new List<Mat> { Path(0, 0, 0) }, out message));
+            opt.NameRDK = Path.Combine(Dir, "missing.rdk");
+            Assert.Equal(CommonTools.STATUS_NEUTRAL, Send(opt, new List<Mat> { Targets(0, 0, 0) }, out message));
             Assert.StartsWith("The RoboDK project file does not exist (" + opt.NameRDK + ")", message);
             opt.NameRDK = Write("bad.rdk", "robot, Arm\n");
-            Assert.Equal(CommonTools.STATUS_NEUTRAL, Send(opt, new List<Mat> { Path(0, 0, 0) }, out message));
+            Assert.Equal(CommonTools.STATUS_NEUTRAL, Send(opt, new List<Mat> { Targets(0, 0, 0) }, out message));
             Assert.StartsWith("The RoboDK file (RDK) is not valid.", message);
             opt.NameRDK = Station(2000);
-            Send(opt, new List<Mat> { Path(0, 0, 0) }, out message);
-            Send(opt, new List<Mat> { Path(0, 0, 0) }, out message);
-            Assert.Single(System.Text.RegularExpressions.Regex.Matches(Tree(), "robot 'Arm', reach"));
+            Send(opt, new List<Mat> { Targets(0, 0, 0) }, out message);
+            Send(opt, new List<Mat> { Targets(0, 0, 0) }, out message);
+            Assert.Single(Regex.Matches(Tree(), "robot 'Arm', reach"));
         }
     }
 }
