@@ -345,33 +345,34 @@ namespace RhinoRoboDKgh
 
         private void btnSetRDK_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog = new OpenFileDialog();
-
-            openFileDialog.Title = "Select a RoboDK project to load";
-            openFileDialog.Filter = "RoboDK Station (*.rdk)|*.rdk|All files (*.*)|*.*";
-            openFileDialog.FilterIndex = 1;
-
-            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
             {
-                //Get the path of specified file
-                String filePath = openFileDialog.FileName;
-                txtNameRDK.Text = filePath;
-                OPTS.NameRDK = filePath;
-                // This opens its own connection using the port and startup arguments currently in
-                // the form, independent of Open RoboDK.
-                RoboDK RDK = new RoboDK("localhost", false, OPTS.RDK_COM, OPTS.RDK_ARGS, "");
-                // The chosen path is already stored in the options even when the connection fails.
-                if (!RDK.Connected())
+                openFileDialog.Title = "Select a RoboDK project to load";
+                openFileDialog.Filter = "RoboDK Station (*.rdk)|*.rdk|All files (*.*)|*.*";
+                openFileDialog.FilterIndex = 1;
+
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    menuBarStrip.Text = "Problems starting RoboDK";
-                    return;
-                }
-                // The file is loaded only when the currently open station path does not contain
-                // the chosen path, which avoids loading the same project twice.
-                if (!RDK.getParam("FILE_OPENSTATION").Contains(filePath))
-                {
-                    RDK.AddFile(filePath, null);
-                    RDK.ShowRoboDK();
+                    //Get the path of specified file
+                    String filePath = openFileDialog.FileName;
+                    txtNameRDK.Text = filePath;
+                    OPTS.NameRDK = filePath;
+                    // This opens its own connection using the port and startup arguments currently in
+                    // the form, independent of Open RoboDK.
+                    RoboDK RDK = new RoboDK("localhost", false, OPTS.RDK_COM, OPTS.RDK_ARGS, "");
+                    // The chosen path is already stored in the options even when the connection fails.
+                    if (!RDK.Connected())
+                    {
+                        menuBarStrip.Text = "Problems starting RoboDK";
+                        return;
+                    }
+                    // The file is loaded only when the currently open station path does not contain
+                    // the chosen path, which avoids loading the same project twice.
+                    if (!RDK.getParam("FILE_OPENSTATION").Contains(filePath))
+                    {
+                        RDK.AddFile(filePath, null);
+                        RDK.ShowRoboDK();
+                    }
                 }
             }
         }

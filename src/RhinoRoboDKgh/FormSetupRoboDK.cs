@@ -22,15 +22,16 @@ namespace RhinoRoboDKgh
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog = new OpenFileDialog();
-
-            openFileDialog.Title = "Select a RoboDK project to load";
-            openFileDialog.Filter = "RoboDK Station (*.rdk)|*.rdk|All files (*.*)|*.*";
-            openFileDialog.FilterIndex = 1;
-
-            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
             {
-                txtPath.Text = openFileDialog.FileName;
+                openFileDialog.Title = "Select a RoboDK project to load";
+                openFileDialog.Filter = "RoboDK Station (*.rdk)|*.rdk|All files (*.*)|*.*";
+                openFileDialog.FilterIndex = 1;
+
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    txtPath.Text = openFileDialog.FileName;
+                }
             }
         }
 
