@@ -191,14 +191,14 @@ namespace RhinoRoboDKgh
         private void btnOpenRDK_Click(object sender, EventArgs e)
         {
             menuBarStrip.Text = "Starting RoboDK ...";
-            double Dot = 0;
-            String EXEP = "";
-            // A null result means connection or startup failed, and EXEP then holds the message to
+            double status = 0;
+            String message = "";
+            // A null result means connection or startup failed, and message then holds the text to
             // show.
-            RoboDK RDK = ToolsRoboDK.CommonTools.new_RoboDK(this.OPTS, ref Dot, ref EXEP);
+            RoboDK RDK = ToolsRoboDK.CommonTools.new_RoboDK(this.OPTS, ref status, ref message);
             if (RDK == null)
             {
-                menuBarStrip.Text = EXEP;
+                menuBarStrip.Text = message;
                 return;
             }
             // The code treats a null PROCESS as attaching to an instance that was already running,
