@@ -681,7 +681,7 @@ namespace ToolsRoboDK
                 if (prog_status >= 0)
                 {
                     //Do not download the program if there are errors in the simulation
-                    item_program = item_mill.getLink(8);
+                    item_program = item_mill.getLink(RoboDK.ITEM_TYPE_PROGRAM);
                 }
 
                 //percent of successfully path reached: >0 if success or <0 if problems
