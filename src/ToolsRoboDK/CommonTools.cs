@@ -337,15 +337,15 @@ namespace ToolsRoboDK
                 return null;
             }
 
-            var robot_file_tmp = Path.GetFileNameWithoutExtension(file);
+            var name_part = Path.GetFileNameWithoutExtension(file);
             // Looks up a prior object with the same base name as the file so a re-export replaces
             // it in place.
-            var name_item_old = RDK.getItem(robot_file_tmp, RoboDK.ITEM_TYPE_OBJECT);
+            var item_old = RDK.getItem(name_part, RoboDK.ITEM_TYPE_OBJECT);
             RoboDK.Item parent_old = null;
-            if (opt.ObjectOverride && name_item_old.Valid())
+            if (opt.ObjectOverride && item_old.Valid())
             {
-                parent_old = name_item_old.Parent();
-                name_item_old.Delete();
+                parent_old = item_old.Parent();
+                item_old.Delete();
             }
 
             // A replaced object keeps its old parent only if that parent is a reference frame;
