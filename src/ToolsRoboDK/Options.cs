@@ -123,7 +123,7 @@ namespace ToolsRoboDK
             StringBuilder SB = new StringBuilder(255);
             // Values longer than 254 characters are truncated by the buffer size. Missing keys
             // return an empty string, which callers treat as "use default".
-            int i = GetPrivateProfileString(ini_section, Key, "", SB, 255, ini_path);
+            GetPrivateProfileString(ini_section, Key, "", SB, 255, ini_path);
             return SB.ToString();
         }
 
