@@ -120,7 +120,7 @@ namespace Tests
 
         protected static string Status(Form form)
         {
-            return Find<StatusStrip>(form, "menuBar").Items[0].Text;
+            return Find<StatusStrip>(form, "statusBar").Items[0].Text;
         }
     }
 }

@@ -62,8 +62,8 @@ namespace RhinoRoboDKgh
             this.btnOpenFile = new System.Windows.Forms.Button();
             this.btnLibrary = new System.Windows.Forms.Button();
             this.btnDefaults = new System.Windows.Forms.Button();
-            this.menuBar = new System.Windows.Forms.StatusStrip();
-            this.menuBarStrip = new System.Windows.Forms.ToolStripStatusLabel();
+            this.statusBar = new System.Windows.Forms.StatusStrip();
+            this.statusBarLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.groupCurve = new System.Windows.Forms.GroupBox();
             this.chkInvertNormals = new System.Windows.Forms.CheckBox();
             this.groupProgUpdate = new System.Windows.Forms.GroupBox();
@@ -81,7 +81,7 @@ namespace RhinoRoboDKgh
             ((System.ComponentModel.ISupportInitialize)(this.numPort)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numScale)).BeginInit();
             this.groupAdvanced.SuspendLayout();
-            this.menuBar.SuspendLayout();
+            this.statusBar.SuspendLayout();
             this.groupCurve.SuspendLayout();
             this.groupProgUpdate.SuspendLayout();
             this.groupPolyline.SuspendLayout();
@@ -435,22 +435,22 @@ namespace RhinoRoboDKgh
             this.btnDefaults.UseVisualStyleBackColor = true;
             this.btnDefaults.Click += new System.EventHandler(this.btnDefaults_Click);
             // 
-            // menuBar
+            // statusBar
             // 
-            this.menuBar.ImageScalingSize = new System.Drawing.Size(20, 20);
-            this.menuBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.menuBarStrip});
-            this.menuBar.Location = new System.Drawing.Point(0, 420);
-            this.menuBar.Name = "menuBar";
-            this.menuBar.Size = new System.Drawing.Size(567, 22);
-            this.menuBar.TabIndex = 20;
-            this.menuBar.Text = "statusStrip1";
+            this.statusBar.ImageScalingSize = new System.Drawing.Size(20, 20);
+            this.statusBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.statusBarLabel});
+            this.statusBar.Location = new System.Drawing.Point(0, 420);
+            this.statusBar.Name = "statusBar";
+            this.statusBar.Size = new System.Drawing.Size(567, 22);
+            this.statusBar.TabIndex = 20;
+            this.statusBar.Text = "statusStrip1";
             // 
-            // menuBarStrip
+            // statusBarLabel
             // 
-            this.menuBarStrip.Name = "menuBarStrip";
-            this.menuBarStrip.Size = new System.Drawing.Size(183, 17);
-            this.menuBarStrip.Text = "RoboDK settings for Rhino plugin";
+            this.statusBarLabel.Name = "statusBarLabel";
+            this.statusBarLabel.Size = new System.Drawing.Size(183, 17);
+            this.statusBarLabel.Text = "RoboDK settings for Rhino plugin";
             // 
             // groupCurve
             // 
@@ -634,7 +634,7 @@ namespace RhinoRoboDKgh
             this.Controls.Add(this.groupPolyline);
             this.Controls.Add(this.groupProgUpdate);
             this.Controls.Add(this.groupCurve);
-            this.Controls.Add(this.menuBar);
+            this.Controls.Add(this.statusBar);
             this.Controls.Add(this.btnDefaults);
             this.Controls.Add(this.btnLibrary);
             this.Controls.Add(this.btnOpenFile);
@@ -658,8 +658,8 @@ namespace RhinoRoboDKgh
             ((System.ComponentModel.ISupportInitialize)(this.numScale)).EndInit();
             this.groupAdvanced.ResumeLayout(false);
             this.groupAdvanced.PerformLayout();
-            this.menuBar.ResumeLayout(false);
-            this.menuBar.PerformLayout();
+            this.statusBar.ResumeLayout(false);
+            this.statusBar.PerformLayout();
             this.groupCurve.ResumeLayout(false);
             this.groupCurve.PerformLayout();
             this.groupProgUpdate.ResumeLayout(false);
@@ -706,7 +706,7 @@ namespace RhinoRoboDKgh
         private System.Windows.Forms.Label lblNameTool;
         private System.Windows.Forms.Button btnDefaults;
         private System.Windows.Forms.Button btnSetRDK;
-        private System.Windows.Forms.StatusStrip menuBar;
+        private System.Windows.Forms.StatusStrip statusBar;
         private System.Windows.Forms.GroupBox groupCurve;
         private System.Windows.Forms.GroupBox groupProgUpdate;
         private System.Windows.Forms.GroupBox groupPolyline;
@@ -715,7 +715,7 @@ namespace RhinoRoboDKgh
         private System.Windows.Forms.NumericUpDown numToleranceDEG;
         private System.Windows.Forms.Label lblToleranceDEG;
         private System.Windows.Forms.CheckBox chkRhinoTemplate;
-        private System.Windows.Forms.ToolStripStatusLabel menuBarStrip;
+        private System.Windows.Forms.ToolStripStatusLabel statusBarLabel;
         private System.Windows.Forms.CheckBox chkInvertNormals;
         private System.Windows.Forms.PictureBox btnHelp;
         private System.Windows.Forms.CheckBox chkObjOverride;

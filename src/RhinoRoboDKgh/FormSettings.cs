@@ -52,7 +52,7 @@ namespace RhinoRoboDKgh
             FormUpdate();
 
             // add the tooltips to elements
-            menuBarStrip.Text = "Edit settings, open RoboDK or load a new project";
+            statusBarLabel.Text = "Edit settings, open RoboDK or load a new project";
 
             String VERSION = "v" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
             this.Text = this.Text + " (" + VERSION + ")";
@@ -190,7 +190,7 @@ namespace RhinoRoboDKgh
         // Start RoboDK
         private void btnOpenRDK_Click(object sender, EventArgs e)
         {
-            menuBarStrip.Text = "Starting RoboDK ...";
+            statusBarLabel.Text = "Starting RoboDK ...";
             double status = 0;
             String message = "";
             // A null result means connection or startup failed, and message then holds the text to
@@ -198,7 +198,7 @@ namespace RhinoRoboDKgh
             RoboDK RDK = ToolsRoboDK.CommonTools.new_RoboDK(this.OPTS, ref status, ref message);
             if (RDK == null)
             {
-                menuBarStrip.Text = message;
+                statusBarLabel.Text = message;
                 return;
             }
             // The code treats a null PROCESS as attaching to an instance that was already running,
@@ -206,13 +206,13 @@ namespace RhinoRoboDKgh
             if (RDK.PROCESS == null)
             {
                 RDK.ShowRoboDK();
-                menuBarStrip.Text = "RoboDK is already running. License: " + RDK.License();
+                statusBarLabel.Text = "RoboDK is already running. License: " + RDK.License();
 
 
             }
             else
             {  //started correctly
-                menuBarStrip.Text = "RoboDK started. License: " + RDK.License();
+                statusBarLabel.Text = "RoboDK started. License: " + RDK.License();
             }
         }
 
@@ -363,7 +363,7 @@ namespace RhinoRoboDKgh
                     // The chosen path is already stored in the options even when the connection fails.
                     if (!RDK.Connected())
                     {
-                        menuBarStrip.Text = "Problems starting RoboDK";
+                        statusBarLabel.Text = "Problems starting RoboDK";
                         return;
                     }
                     // The file is loaded only when the currently open station path does not contain

@@ -32,9 +32,9 @@ namespace RhinoRoboDKgh
             this.txtPath = new System.Windows.Forms.TextBox();
             this.btnBrowse = new System.Windows.Forms.Button();
             this.btnLoad = new System.Windows.Forms.Button();
-            this.menuBar = new System.Windows.Forms.StatusStrip();
-            this.menuBarStrip = new System.Windows.Forms.ToolStripStatusLabel();
-            this.menuBar.SuspendLayout();
+            this.statusBar = new System.Windows.Forms.StatusStrip();
+            this.statusBarLabel = new System.Windows.Forms.ToolStripStatusLabel();
+            this.statusBar.SuspendLayout();
             this.SuspendLayout();
             // 
             // lblPath
@@ -73,20 +73,20 @@ namespace RhinoRoboDKgh
             this.btnLoad.UseVisualStyleBackColor = true;
             this.btnLoad.Click += new System.EventHandler(this.btnLoad_Click);
             // 
-            // menuBar
+            // statusBar
             // 
-            this.menuBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.menuBarStrip});
-            this.menuBar.Location = new System.Drawing.Point(0, 76);
-            this.menuBar.Name = "menuBar";
-            this.menuBar.Size = new System.Drawing.Size(455, 22);
-            this.menuBar.TabIndex = 4;
+            this.statusBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.statusBarLabel});
+            this.statusBar.Location = new System.Drawing.Point(0, 76);
+            this.statusBar.Name = "statusBar";
+            this.statusBar.Size = new System.Drawing.Size(455, 22);
+            this.statusBar.TabIndex = 4;
             // 
-            // menuBarStrip
+            // statusBarLabel
             // 
-            this.menuBarStrip.Name = "menuBarStrip";
-            this.menuBarStrip.Size = new System.Drawing.Size(190, 17);
-            this.menuBarStrip.Text = "Select a RoboDK project to load";
+            this.statusBarLabel.Name = "statusBarLabel";
+            this.statusBarLabel.Size = new System.Drawing.Size(190, 17);
+            this.statusBarLabel.Text = "Select a RoboDK project to load";
             // 
             // FormSetupRoboDK
             // 
@@ -94,7 +94,7 @@ namespace RhinoRoboDKgh
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(455, 98);
-            this.Controls.Add(this.menuBar);
+            this.Controls.Add(this.statusBar);
             this.Controls.Add(this.btnLoad);
             this.Controls.Add(this.btnBrowse);
             this.Controls.Add(this.txtPath);
@@ -105,8 +105,8 @@ namespace RhinoRoboDKgh
             this.Name = "FormSetupRoboDK";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Load a RoboDK Project";
-            this.menuBar.ResumeLayout(false);
-            this.menuBar.PerformLayout();
+            this.statusBar.ResumeLayout(false);
+            this.statusBar.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -117,7 +117,7 @@ namespace RhinoRoboDKgh
         private System.Windows.Forms.TextBox txtPath;
         private System.Windows.Forms.Button btnBrowse;
         private System.Windows.Forms.Button btnLoad;
-        private System.Windows.Forms.StatusStrip menuBar;
-        private System.Windows.Forms.ToolStripStatusLabel menuBarStrip;
+        private System.Windows.Forms.StatusStrip statusBar;
+        private System.Windows.Forms.ToolStripStatusLabel statusBarLabel;
     }
 }

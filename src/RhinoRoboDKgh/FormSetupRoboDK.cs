@@ -40,7 +40,7 @@ namespace RhinoRoboDKgh
             String filePath = txtPath.Text;
             if (filePath.Length == 0)
             {
-                menuBarStrip.Text = "Select the RoboDK project to load first";
+                statusBarLabel.Text = "Select the RoboDK project to load first";
                 return;
             }
             double status = 0;
@@ -49,11 +49,11 @@ namespace RhinoRoboDKgh
             // The project is loaded unless RoboDK has it open already.
             if (RDK == null || !ToolsRoboDK.CommonTools.RDK_LoadProject(RDK, filePath, ref message))
             {
-                menuBarStrip.Text = message;
+                statusBarLabel.Text = message;
                 return;
             }
             RDK.ShowRoboDK();
-            menuBarStrip.Text = "Project loaded in RoboDK: " + filePath;
+            statusBarLabel.Text = "Project loaded in RoboDK: " + filePath;
         }
     }
 }
